@@ -1,10 +1,9 @@
 // Does the engine's part for one whole game: builds each scene's objects, calls Awake as the
 // engine does, and turns each click into a call of the handler bound to the button.
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using static Engine;
 
 Console.WriteLine("Scene 0, the menu");
 Button menu = new Button();
@@ -50,19 +49,10 @@ Console.WriteLine("summary: " + Show(final.texts) + ", characters shown at " + s
 Click(SetupButton(), "Next3");
 
 Console.WriteLine("Scene 2, the battle");
-Data d = new Data();
-d.texts = Texts();
-d.characters = Objects(12);
-d.panel = Hidden();
-d.skill1 = Objects(15);
-d.skill2 = Objects(15);
-d.skill3 = Objects(15);
-d.tb = new Text();
-Controler controler = new Controler();
-controler.d = d;
+Controler controler = BattleScene();
+Data d = controler.d;
 Call(controler, "Awake");
 Console.WriteLine("status: " + Show(d.texts) + ", characters shown at " + string.Join(" ", Shown(d.characters)));
-string[] skills = { "Winner", "Outplayed", "Render", "Smite", "TryHard", "Nothing", "Poison", "Drain", "Stronger", "Pray", "Pro", "Seven", "Gamble", "Mage", "Warrior" };
 GameObject[][] groups = { d.skill1, d.skill2, d.skill3 };
 string handler = "Next";
 while (!d.tb.text.ToUpper().Contains("WIN!"))
@@ -71,7 +61,7 @@ while (!d.tb.text.ToUpper().Contains("WIN!"))
     Console.Write(d.tb.text);
     Console.WriteLine("status: " + Show(d.texts));
     // While the panel shows, the next click is one of the shown skills.
-    handler = d.panel.activeInHierarchy ? skills[Shown(groups[UnityEngine.Random.Range(0, 3)])[0]] : "Next";
+    handler = d.panel.activeInHierarchy ? Skills[Shown(groups[UnityEngine.Random.Range(0, 3)])[0]] : "Next";
 }
 
 Console.WriteLine("Scene 0, the menu");
@@ -98,59 +88,4 @@ static void Click(MonoBehaviour target, string handler)
 {
     Console.WriteLine("click " + handler);
     Call(target, handler);
-}
-
-static void Call(MonoBehaviour target, string method)
-{
-    target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
-}
-
-static GameObject Hidden()
-{
-    GameObject hidden = new GameObject();
-    hidden.SetActive(false);
-    return hidden;
-}
-
-static GameObject[] Objects(int count)
-{
-    GameObject[] objects = new GameObject[count];
-    for (int i = 0; i < count; i++)
-    {
-        objects[i] = Hidden();
-    }
-    return objects;
-}
-
-static Text[] Texts()
-{
-    Text[] texts = new Text[8];
-    for (int i = 0; i < 8; i++)
-    {
-        texts[i] = new Text();
-    }
-    return texts;
-}
-
-static List<int> Shown(GameObject[] objects)
-{
-    List<int> shown = new List<int>();
-    for (int i = 0; i < objects.Length; i++)
-    {
-        if (objects[i].activeInHierarchy)
-        {
-            shown.Add(i);
-        }
-    }
-    return shown;
-}
-
-static string Show(Text[] texts)
-{
-    string shown = "";
-    for (int i = 0; i < texts.Length; i++)
-    {
-        shown += texts[i].text + " ";
-    }
-    return shown.Trim();
 }

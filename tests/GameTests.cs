@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Engine;
 
 // PlayerPrefs and the console are process-wide, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests
 {
-    // Slot i of each skill group is bound to the i-th handler as Controler declares them.
-    static string[] Skills = { "Winner", "Outplayed", "Render", "Smite", "TryHard", "Nothing", "Poison", "Drain", "Stronger", "Pray", "Pro", "Seven", "Gamble", "Mage", "Warrior" };
     static string[] Stats = { "hp1", "atk1", "acc1", "luck1", "hp2", "atk2", "acc2", "luck2" };
 
     [Fact]
@@ -118,7 +116,7 @@ public class GameTests
     public void BattleStartsFromTheStoredRolls()
     {
         Store();
-        Controler controler = Scene();
+        Controler controler = BattleScene();
         Call(controler, "Awake");
         Data d = controler.d;
         Assert.Equal(1, d.turn);
@@ -279,25 +277,9 @@ public class GameTests
         PlayerPrefs.SetInt("char2", 1);
     }
 
-    // The battle scene's objects, all hidden, as the scene holds them.
-    static Controler Scene()
-    {
-        Data d = new Data();
-        d.texts = Texts();
-        d.characters = Objects(12);
-        d.panel = Hidden();
-        d.skill1 = Objects(15);
-        d.skill2 = Objects(15);
-        d.skill3 = Objects(15);
-        d.tb = new Text();
-        Controler controler = new Controler();
-        controler.d = d;
-        return controler;
-    }
-
     static Controler Duel(int turn)
     {
-        Controler controler = Scene();
+        Controler controler = BattleScene();
         Data d = controler.d;
         d.turn = turn;
         d.hp1 = 7;
@@ -328,12 +310,6 @@ public class GameTests
         return Shown(d.skill1).Count + " " + Shown(d.skill2).Count + " " + Shown(d.skill3).Count;
     }
 
-    // Calls a handler or Awake by name, as the engine does.
-    static void Call(MonoBehaviour target, string method)
-    {
-        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
-    }
-
     static string Printed(Action action)
     {
         TextWriter console = Console.Out;
@@ -342,55 +318,5 @@ public class GameTests
         action();
         Console.SetOut(console);
         return printed.ToString().Trim();
-    }
-
-    static GameObject Hidden()
-    {
-        GameObject hidden = new GameObject();
-        hidden.SetActive(false);
-        return hidden;
-    }
-
-    static GameObject[] Objects(int count)
-    {
-        GameObject[] objects = new GameObject[count];
-        for (int i = 0; i < count; i++)
-        {
-            objects[i] = Hidden();
-        }
-        return objects;
-    }
-
-    static Text[] Texts()
-    {
-        Text[] texts = new Text[8];
-        for (int i = 0; i < 8; i++)
-        {
-            texts[i] = new Text();
-        }
-        return texts;
-    }
-
-    static List<int> Shown(GameObject[] objects)
-    {
-        List<int> shown = new List<int>();
-        for (int i = 0; i < objects.Length; i++)
-        {
-            if (objects[i].activeInHierarchy)
-            {
-                shown.Add(i);
-            }
-        }
-        return shown;
-    }
-
-    static string Show(Text[] texts)
-    {
-        string shown = "";
-        for (int i = 0; i < texts.Length; i++)
-        {
-            shown += texts[i].text + " ";
-        }
-        return shown.Trim();
     }
 }
