@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Debug = UnityEngine.Debug;
 /// <summary>
 /// Runs the duel: turn order, hit rolls, the luck-triggered skill panel and the skill button
 /// handlers.

@@ -63,10 +63,6 @@ namespace UnityEngine
             System.Console.WriteLine("Application.Quit");
         }
     }
-
-    public static class Debug
-    {
-    }
 }
 
 namespace UnityEngine.UI
