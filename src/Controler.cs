@@ -47,8 +47,6 @@ public class Controler : MonoBehaviour
         {
             d.turn = 1;
         }
-
-        return;
     }
 
     /// <summary>
@@ -117,8 +115,6 @@ public class Controler : MonoBehaviour
         {
             skill[14].SetActive(true);
         }
-
-        return;
     }
 
     public void Battle(int acc, ref int hpe, int atks, int e)
@@ -132,14 +128,11 @@ public class Controler : MonoBehaviour
             hpe = hpe - atks;
             d.tb.text += "Player " + e + " Lost " + atks + " HP\n";
         }
-
-        return;
     }
 
     public void Menu()
     {
         SceneManager.LoadScene(0);
-        return;
     }
 
     public void UpdateStatus()
@@ -152,7 +145,6 @@ public class Controler : MonoBehaviour
         d.texts[5].text = d.atk2.ToString();
         d.texts[6].text = d.acc2.ToString();
         d.texts[7].text = d.luck2.ToString();
-        return;
     }
 
     /// <summary>
@@ -172,8 +164,6 @@ public class Controler : MonoBehaviour
             RandomSkill(d.skill2, s2);
             RandomSkill(d.skill3, s3);
         }
-
-        return;
     }
 
     public void Next()
@@ -270,8 +260,6 @@ public class Controler : MonoBehaviour
                 break;
             }
         }
-
-        return;
     }
 
     /// <summary>
