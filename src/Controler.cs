@@ -157,12 +157,9 @@ public class Controler : MonoBehaviour
         if (s >= 1 && s <= luck)
         {
             d.panel.SetActive(true);
-            int s1 = Random.Range(1, 116);
-            int s2 = Random.Range(1, 116);
-            int s3 = Random.Range(1, 116);
-            RandomSkill(d.skill1, s1);
-            RandomSkill(d.skill2, s2);
-            RandomSkill(d.skill3, s3);
+            RandomSkill(d.skill1, Random.Range(1, 116));
+            RandomSkill(d.skill2, Random.Range(1, 116));
+            RandomSkill(d.skill3, Random.Range(1, 116));
         }
     }
 
