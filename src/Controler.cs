@@ -231,29 +231,29 @@ public class Controler : MonoBehaviour
     /// </summary>
     public void ResetSkill()
     {
-        foreach (GameObject skc1 in d.skill1)
+        foreach (GameObject skill in d.skill1)
         {
-            if (skc1.activeInHierarchy)
+            if (skill.activeInHierarchy)
             {
-                skc1.SetActive(false);
+                skill.SetActive(false);
                 break;
             }
         }
 
-        foreach (GameObject skc2 in d.skill2)
+        foreach (GameObject skill in d.skill2)
         {
-            if (skc2.activeInHierarchy)
+            if (skill.activeInHierarchy)
             {
-                skc2.SetActive(false);
+                skill.SetActive(false);
                 break;
             }
         }
 
-        foreach (GameObject skc3 in d.skill3)
+        foreach (GameObject skill in d.skill3)
         {
-            if (skc3.activeInHierarchy)
+            if (skill.activeInHierarchy)
             {
-                skc3.SetActive(false);
+                skill.SetActive(false);
                 break;
             }
         }
